@@ -20,8 +20,15 @@ public class CameraRotator : MonoBehaviour {
 
 	void Update () {
 		switch (axes){
+				case Axis.MouseX:
+
+					MouseX = Input.GetAxis("Mouse X") * sensitivityX;
+					// The current pitch is kept so only yaw changes here.
+					transform.localEulerAngles += new Vector3(0, MouseX, 0);
+					break;
 				case Axis.MouseY:
 
+					MouseY = Input.GetAxis("Mouse Y");
 					MouseY *= sensitivityY;
 					rotationY -= MouseY;
 					// Pitch accumulates and is clamped, so the view stops at minRot..maxRot

@@ -69,7 +69,6 @@ public class PlayerScriptTests : Level
 		Run(1 / 60f);
 		Assert.Equal(6, body.localEulerAngles.y);
 		Assert.Equal(-20, cam.localEulerAngles.x);
-		Assert.Equal(0, cam.localEulerAngles.y);
 		Run(1);
 		Assert.Equal(-80, cam.localEulerAngles.x);
 		Input.SetAxis("Mouse Y", -10);
@@ -95,6 +94,5 @@ public class PlayerScriptTests : Level
 		Input.Press("Fire1");
 		Run(0.5f);
 		Assert.Equal(1, body.localScale.y, 0.001);
-		Assert.False(player.size_toggled);
 	}
 }

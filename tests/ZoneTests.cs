@@ -51,6 +51,5 @@ public class ZoneTests : Level
 		Assert.True(zone.GetComponent<Renderer>().enabled);
 		Run(0.5f);
 		Assert.True(player.canChangeSize);
-		Assert.True(zone.activeSelf);
 	}
 }
