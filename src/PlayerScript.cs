@@ -49,8 +49,8 @@ public class PlayerScript : MonoBehaviour
     void Update()
     {
         UpdateSize();   // all the code related to changing size
-        Move();         // all the code related to movement
-        RotateCamera(); // all the code related to the camera
+        if (can_move) Move();         // all the code related to movement
+        if (can_look) RotateCamera(); // all the code related to the camera
     }
 
     private void UpdateSize() // code related to changing size

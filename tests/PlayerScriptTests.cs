@@ -95,4 +95,21 @@ public class PlayerScriptTests : Level
 		Run(0.5f);
 		Assert.Equal(1, body.localScale.y, 0.001);
 	}
+
+	[Fact]
+	public void SwitchesStopMovingAndLooking()
+	{
+		player.can_move = player.can_look = false;
+		Input.SetAxis("Vertical", 1);
+		Input.SetAxis("Mouse X", 1);
+		Input.SetAxis("Mouse Y", 1);
+		Run(0.1f);
+		var cam = player.GetComponentInChildren<Camera>().transform;
+		Assert.Equal(default, body.position);
+		Assert.Equal(default, body.localEulerAngles + cam.localEulerAngles);
+		player.can_move = player.can_look = true;
+		Run(0.1f);
+		Assert.True(body.position.magnitude > 0.3f);
+		Assert.Equal(new Vector3(-12, 12, 0), body.localEulerAngles + cam.localEulerAngles);
+	}
 }
