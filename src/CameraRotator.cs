@@ -34,9 +34,8 @@ public class CameraRotator : MonoBehaviour {
 					// Pitch accumulates and is clamped, so the view stops at minRot..maxRot
 					// instead of flipping over.
 					rotationY = Mathf.Clamp(rotationY, minRot, maxRot);
-					float rotationx = transform.localEulerAngles.y;
 					// The current yaw is kept so only pitch changes here.
-					transform.localEulerAngles = new Vector3(rotationY, rotationx, 0);
+					transform.localEulerAngles = new Vector3(rotationY, transform.localEulerAngles.y, 0);
 					break;
 				default:
 					break;
